@@ -149,6 +149,7 @@ public class MeHands : MonoBehaviour
         meUi.Find("ongame").gameObject.SetActive(true);
         stage = 1;
         jarId = 1;
+        trash.SendMessage("SetCc");
         meCam.GetComponent<Animator>().Play("jar2");
         // ubgs[0] is used here, so the first stage-change background comes from ubgs[1].
         bgUi.gameObject.GetComponent<Image>().sprite = bgs[ubgs[ubgId]];
