@@ -74,7 +74,7 @@ namespace UnityEngine
                     break;
                 case "gyro":
                     Input.gyro.present = w[1] == "on" ? true : w[1] == "off" ? false : throw new ArgumentException("on or off");
-                    Input.gyro.enabled = Input.gyro.enabled;
+                    Input.gyro.enabled = Input.gyro.enabled; // without a gyroscope it goes off
                     break;
                 case "key":
                     KeyCode key = Enum.Parse<KeyCode>(w[1]);
