@@ -89,7 +89,9 @@ public class StageTests : Play
     {
         Start();
         StartStage();
-        Do("wait 19.9");
+        Do("key Escape");
+        Assert.True(Shown("ui/ongame"));
+        Do("wait 19.88");
         Assert.False(Shown("ui/ongame/continue"));
         Do("wait 0.1");
         Assert.True(Shown("ui/ongame/continue"));
@@ -168,10 +170,7 @@ public class StageTests : Play
     public void HomeLoadsTheSceneAgainWithTheNewTotal(string command)
     {
         Start();
-        StartStage();
-        Do("key Escape");
-        Assert.True(Shown("ui/ongame"));
-        Do("enter trash hands/hand1/jar/sweets 3", "wait 20", "send ui/ongame/continue/objs/cdwn/cdwn Counted", "wait 1");
+        EndRun(3);
         Do(command, "send ui/home EnablePlayBtn");
         Assert.True(Shown("ui/home") && Shown("ui/home/play"));
         Assert.False(Shown("ui/ongame"));
