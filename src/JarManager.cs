@@ -154,6 +154,7 @@ public class JarManager : MonoBehaviour
 					}
 					this.shakePoint.localPosition = new Vector3(0f, num4, 0f);
 					this.shakeState = 1;
+					this.shakeSpd = 400f;
 				}
 			}
 			else

@@ -7,7 +7,7 @@ public class ShakeMeAds : MonoBehaviour {
 	// INTERSTITIAL ADS
 	InterstitialAd interstitial;
 	/// <summary>
-	/// 0 lets CdGetAd request an ad; 1 blocks new requests until CdShowAd shows one.
+	/// 0 lets CdGetAd request an ad; 1 blocks new requests until CdShowAd shows one or the load fails.
 	/// </summary>
 	int adState = 0;
 
@@ -51,7 +51,9 @@ public class ShakeMeAds : MonoBehaviour {
 		if(adState == 0)
 		{
 
+			if (interstitial != null) interstitial.Destroy();
 			interstitial = new InterstitialAd(adUnit);
+			interstitial.OnAdFailedToLoad += (sender, args) => adState = 0;
 			AdRequest request = new AdRequest.Builder().TagForChildDirectedTreatment(false).Build();
 			interstitial.LoadAd(request);
 			

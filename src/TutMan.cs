@@ -25,7 +25,7 @@ public Transform playBtn;
 		// After 1.4 seconds the udrl animation restarts from its beginning.
 		yield return new WaitForSeconds(1.4f);
 
-		transform.GetComponent<Animator>().Play("udrl");
+		transform.GetComponent<Animator>().Play("udrl", -1, 0f);
 
     } //CO ENDS
     

@@ -1,5 +1,6 @@
 // Stand-ins for the Unity Ads and Google Mobile Ads services: no ad is fetched or shown, a shown ad
-// prints one line.
+// prints one line, and an interstitial load fails, reported at the end of the frame,
+// only while InterstitialAd.fill is off.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -44,14 +45,26 @@ namespace GoogleMobileAds.Api
         }
     }
 
+    public class AdFailedToLoadEventArgs : EventArgs { }
+
     public class InterstitialAd
     {
+        /// <summary>False stands for no network or no fill: each load then fails.</summary>
+        public static bool fill = true;
+
         readonly string adUnitId;
         bool loaded;
 
         public InterstitialAd(string adUnitId) => this.adUnitId = adUnitId;
 
-        public void LoadAd(AdRequest request) => loaded = true;
+        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+
+        public void LoadAd(AdRequest request)
+        {
+            loaded = fill;
+            if (!fill)
+                UnityEngine.Engine.callbacks.Add(() => OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs()));
+        }
 
         public bool IsLoaded() => loaded;
 
@@ -60,5 +73,7 @@ namespace GoogleMobileAds.Api
             Console.WriteLine("interstitial ad: " + adUnitId);
             loaded = false;
         }
+
+        public void Destroy() => loaded = false;
     }
 }

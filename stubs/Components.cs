@@ -37,6 +37,8 @@ namespace UnityEngine
         internal string state;
 
         public void Play(string stateName) => state = stateName;
+
+        public void Play(string stateName, int layer, float normalizedTime) => state = stateName;
     }
 
     public enum LightShadows { None, Hard }

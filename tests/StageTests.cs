@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using GoogleMobileAds.Api;
 using UnityEngine;
 using Xunit;
 
@@ -81,6 +82,10 @@ public class StageTests : Play
             Assert.Equal(stage == 4 ? 1 : 0, Do("send ui/ongame/lvl ShowAd").Split("interstitial ad").Length - 1);
         }
         Assert.Equal("", Do("send ui/ongame/endUi OpenAd"));
+        Assert.Contains("interstitial ad", Do("send ui/ongame/lvl SetAd", "send ui/ongame/endUi OpenAd"));
+        InterstitialAd.fill = false;
+        Do("send ui/ongame/lvl SetAd");
+        InterstitialAd.fill = true;
         Assert.Contains("interstitial ad", Do("send ui/ongame/lvl SetAd", "send ui/ongame/endUi OpenAd"));
     }
 
