@@ -10,9 +10,8 @@ public class CandyMachine : MonoBehaviour
 {
 	private void Awake()
 	{
-		// Minus one is Unity's SleepTimeout.NeverSleep, so the screen stays on while the player
-		// only tilts the phone.
-		Screen.sleepTimeout = -1;
+		// The screen stays on while the player only tilts the phone.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 
 	private void Start()
@@ -21,13 +20,13 @@ public class CandyMachine : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Restores the jar id that CreateForStack saved, and sets forsc to -1 so a running
+	/// Restores the jar id that CreateForStack saved, and sets stackLeft to -1 so a running
 	/// SweetForStack loop stops at its next check.
 	/// </summary>
 	public void CreateForRestart()
 	{
-		this.forsc = -1;
-		switch (this.prejar)
+		this.stackLeft = -1;
+		switch (this.savedJarId)
 		{
 		case 1:
 			CandyMachine.jarId = 1;
@@ -41,9 +40,9 @@ public class CandyMachine : MonoBehaviour
 	public void CreateForStack()
 	{
 		this.SetStages(1);
-		this.prejar = CandyMachine.jarId;
+		this.savedJarId = CandyMachine.jarId;
 		// Jar 0 makes SetStages(1) above place the stage in the first jar; the real id is kept in
-		// prejar.
+		// savedJarId.
 		CandyMachine.jarId = 0;
 		base.transform.localPosition = new Vector3(0f, 400f, 0f);
 		base.StartCoroutine(this.SweetForStack());
@@ -54,36 +53,35 @@ public class CandyMachine : MonoBehaviour
 		// Both limits are 28, so this is a shuffled draw of all 28 distinct sweet ids, one of
 		// each.
 		int[] values = this.GetIdArray(28, 28);
-		this.forsc = values.Length;
-		while (this.forsc > 0)
+		this.stackLeft = values.Length;
+		while (this.stackLeft > 0)
 		{
-			this.forsc--;
-			this.Stuck(values[this.forsc]);
-			int mt = UnityEngine.Random.Range(80, 240);
+			this.stackLeft--;
+			this.StackItem(values[this.stackLeft]);
 			// Waits 0.8 to 2.4 seconds between drops, for example 150 gives 1.5 seconds.
-			yield return new WaitForSeconds(0.01f * (float)mt);
+			yield return new WaitForSeconds(0.01f * UnityEngine.Random.Range(80, 240));
 		}
 		yield break;
 	}
 
-	private void Stuck(int value)
+	private void StackItem(int value)
 	{
-		Transform transform = UnityEngine.Object.Instantiate<Transform>(this.items[value], new Vector3(0f, 0f, 0f), Quaternion.identity);
-		transform.parent = this.stack;
-		int num = UnityEngine.Random.Range(-240, 240);
-		transform.localPosition = new Vector3((float)num, 400f, 0f);
+		Transform sweet = UnityEngine.Object.Instantiate<Transform>(this.items[value], new Vector3(0f, 0f, 0f), Quaternion.identity);
+		sweet.parent = this.stack;
+		int offset = UnityEngine.Random.Range(-240, 240);
+		sweet.localPosition = new Vector3(offset, 400f, 0f);
 		// The same random value sets the x offset and all three angles, so position and spin
 		// always vary together.
-		transform.eulerAngles = new Vector3((float)num, (float)num, (float)num);
-		transform.name = "value";
-		transform.gameObject.SetActive(true);
+		sweet.eulerAngles = new Vector3(offset, offset, offset);
+		sweet.name = "value";
+		sweet.gameObject.SetActive(true);
 	}
 
 	public void StackGone()
 	{
-		foreach (object obj in this.stack)
+		foreach (Transform sweet in this.stack)
 		{
-			UnityEngine.Object.Destroy(((Transform)obj).gameObject);
+			UnityEngine.Object.Destroy(sweet.gameObject);
 		}
 	}
 
@@ -91,44 +89,44 @@ public class CandyMachine : MonoBehaviour
 	{
 		// Ids are unique and only 28 exist, so larger counts reuse them; with 50 sweets the 28 ids
 		// repeat once and then 22 of them again.
-		int num = CandyMachine.candyCount;
-		if (num > 28)
+		int idCount = CandyMachine.candyCount;
+		if (idCount > 28)
 		{
-			num = 28;
+			idCount = 28;
 		}
-		int[] idArray = this.GetIdArray(num, 28);
-		int num2 = 0;
+		int[] idArray = this.GetIdArray(idCount, 28);
+		int idIndex = 0;
 		for (int i = 0; i < CandyMachine.candyCount; i++)
 		{
-			this.CreateItem(idArray[num2]);
-			num2++;
-			if (num2 >= idArray.Length)
+			this.CreateItem(idArray[idIndex]);
+			idIndex++;
+			if (idIndex >= idArray.Length)
 			{
-				num2 = 0;
+				idIndex = 0;
 			}
 		}
 	}
 
 	private void CreateItem(int value)
 	{
-		Transform transform = UnityEngine.Object.Instantiate<Transform>(this.items[value], new Vector3(0f, 0f, 0f), Quaternion.identity);
-		transform.parent = this.jars[CandyMachine.jarId];
-		transform.position = this.point.position;
-		transform.eulerAngles = new Vector3(0f, 0f, 0f);
-		transform.name = "value";
-		transform.gameObject.SetActive(true);
+		Transform sweet = UnityEngine.Object.Instantiate<Transform>(this.items[value], new Vector3(0f, 0f, 0f), Quaternion.identity);
+		sweet.parent = this.jars[CandyMachine.jarId];
+		sweet.position = this.point.position;
+		sweet.eulerAngles = new Vector3(0f, 0f, 0f);
+		sweet.name = "value";
+		sweet.gameObject.SetActive(true);
 		// Turns the machine by 60 degrees per sweet, so the drop point moves round and sweets do
 		// not land on one spot.
 		base.transform.localEulerAngles += new Vector3(0f, 60f, 0f);
 	}
 
 	/// <summary>
-	/// Returns vlim distinct ids below rlim, and the first four are always below 8. vlim above
-	/// rlim, or above 8 when rlim is small, never ends, since a fresh value must be found.
+	/// Returns count distinct ids below range, and the first four are always below 8. count above
+	/// range, or above 8 when range is small, never ends, since a fresh value must be found.
 	/// </summary>
-	private int[] GetIdArray(int vlim, int rlim)
+	private int[] GetIdArray(int count, int range)
 	{
-		int[] array = new int[vlim];
+		int[] array = new int[count];
 		for (int i = 0; i < array.Length; i++)
 		{
 			if (i < 4)
@@ -137,7 +135,7 @@ public class CandyMachine : MonoBehaviour
 			}
 			else
 			{
-				array[i] = UnityEngine.Random.Range(0, rlim);
+				array[i] = UnityEngine.Random.Range(0, range);
 			}
 			for (int j = 0; j < i; j++)
 			{
@@ -154,9 +152,9 @@ public class CandyMachine : MonoBehaviour
 
 	private void FirstJar()
 	{
-		foreach (object obj in this.jars[1])
+		foreach (Transform sweet in this.jars[1])
 		{
-			UnityEngine.Object.Destroy(((Transform)obj).gameObject);
+			UnityEngine.Object.Destroy(sweet.gameObject);
 		}
 		CandyMachine.jarId = 1;
 		if (!this.onJars[0].gameObject.activeSelf)
@@ -169,9 +167,9 @@ public class CandyMachine : MonoBehaviour
 
 	private void SecondJar()
 	{
-		foreach (object obj in this.jars[2])
+		foreach (Transform sweet in this.jars[2])
 		{
-			UnityEngine.Object.Destroy(((Transform)obj).gameObject);
+			UnityEngine.Object.Destroy(sweet.gameObject);
 		}
 		CandyMachine.jarId = 2;
 		if (!this.onJars[1].gameObject.activeSelf)
@@ -352,9 +350,9 @@ public class CandyMachine : MonoBehaviour
 
 	public Transform stack;
 
-	private int prejar;
+	private int savedJarId;
 
-	private int forsc;
+	private int stackLeft;
 
 	public static int candyCount;
 
