@@ -71,17 +71,17 @@ public class JarManager : MonoBehaviour
 		this.gameState = 1;
 		if (this.badDevice == 1)
 		{
-			this.refggy = Input.acceleration.z;
-			this.acces = Input.acceleration;
+			this.tiltReference = Input.acceleration.z;
+			this.lastAcceleration = Input.acceleration;
 		}
 		else
 		{
-			this.refggy = Input.gyro.gravity.y;
+			this.tiltReference = Input.gyro.gravity.y;
 		}
 		// Holds the last two readings, so the reference lags by two sampling steps and a slow tilt
 		// is treated as the new rest pose.
 		this.gyroValues = new float[2];
-		this.gyroValues[0] = this.refggy;
+		this.gyroValues[0] = this.tiltReference;
 		this.gyroValues[1] = this.gyroValues[0];
 	}
 
@@ -126,80 +126,80 @@ public class JarManager : MonoBehaviour
 		}
 		if (this.gameState == 1)
 		{
-			float num = 0f;
-			float num2 = 0f;
-			float num3 = 0f;
-			float num4 = 0f;
+			float sideTilt = 0f;
+			float frontTilt = 0f;
+			float shakeForce = 0f;
+			float shakeHeight = 0f;
 			if (this.badDevice == 1)
 			{
-				num = Input.acceleration.x * 10f;
-				num2 = (Input.acceleration.z - this.refggy) * 10f;
-				num3 = Vector3.Distance(Input.acceleration, this.acces);
-				this.acces = Input.acceleration;
+				sideTilt = Input.acceleration.x * 10f;
+				frontTilt = (Input.acceleration.z - this.tiltReference) * 10f;
+				shakeForce = Vector3.Distance(Input.acceleration, this.lastAcceleration);
+				this.lastAcceleration = Input.acceleration;
 				// A shake begins only when the jar is at rest, and the jar moves up to 150 units
 				// along y.
-				if (this.shakeState == 0 && num3 > 0.7f)
+				if (this.shakeState == 0 && shakeForce > 0.7f)
 				{
-					num4 = -Input.acceleration.y * 80f;
-					if (num4 > 0f)
+					shakeHeight = -Input.acceleration.y * 80f;
+					if (shakeHeight > 0f)
 					{
-						if (num4 > 150f)
+						if (shakeHeight > 150f)
 						{
-							num4 = 150f;
+							shakeHeight = 150f;
 						}
 					}
-					else if (num4 < 0f && num4 < -150f)
+					else if (shakeHeight < 0f && shakeHeight < -150f)
 					{
-						num4 = -150f;
+						shakeHeight = -150f;
 					}
-					this.shakePoint.localPosition = new Vector3(0f, num4, 0f);
+					this.shakePoint.localPosition = new Vector3(0f, shakeHeight, 0f);
 					this.shakeState = 1;
 					this.shakeSpd = 400f;
 				}
 			}
 			else
 			{
-				num = Input.gyro.gravity.x * 10f;
-				num2 = (Input.gyro.gravity.y - this.refggy) * 10f;
-				num3 = Mathf.Abs(Input.gyro.userAcceleration.y);
-				if (this.shakeState == 0 && num3 > 1f)
+				sideTilt = Input.gyro.gravity.x * 10f;
+				frontTilt = (Input.gyro.gravity.y - this.tiltReference) * 10f;
+				shakeForce = Mathf.Abs(Input.gyro.userAcceleration.y);
+				if (this.shakeState == 0 && shakeForce > 1f)
 				{
-					num4 = -Input.gyro.userAcceleration.y * 120f;
-					if (num4 > 0f)
+					shakeHeight = -Input.gyro.userAcceleration.y * 120f;
+					if (shakeHeight > 0f)
 					{
-						if (num4 > 160f)
+						if (shakeHeight > 160f)
 						{
-							num4 = 160f;
+							shakeHeight = 160f;
 						}
 					}
-					else if (num4 < 0f && num4 < -150f)
+					else if (shakeHeight < 0f && shakeHeight < -150f)
 					{
-						num4 = -150f;
+						shakeHeight = -150f;
 					}
 					float x = Input.gyro.userAcceleration.x * 20f;
-					this.shakePoint.localPosition = new Vector3(x, num4, 0f);
+					this.shakePoint.localPosition = new Vector3(x, shakeHeight, 0f);
 					this.shakeState = 1;
 					this.shakeSpd = 400f;
 				}
 			}
 			// Readings below 0.5 in size are ignored so small hand tremor does not rock the jar.
-			if (num > 0.5f)
+			if (sideTilt > 0.5f)
 			{
-				base.transform.rotation = Quaternion.Slerp(base.transform.rotation, this.pright.rotation, Time.deltaTime * num);
+				base.transform.rotation = Quaternion.Slerp(base.transform.rotation, this.pright.rotation, Time.deltaTime * sideTilt);
 			}
-			else if (num < -0.5f)
+			else if (sideTilt < -0.5f)
 			{
-				num = Mathf.Abs(num);
-				base.transform.rotation = Quaternion.Slerp(base.transform.rotation, this.pleft.rotation, Time.deltaTime * num);
+				sideTilt = Mathf.Abs(sideTilt);
+				base.transform.rotation = Quaternion.Slerp(base.transform.rotation, this.pleft.rotation, Time.deltaTime * sideTilt);
 			}
-			if (num2 < -0.5f)
+			if (frontTilt < -0.5f)
 			{
-				num2 = Mathf.Abs(num2);
-				base.transform.rotation = Quaternion.Slerp(base.transform.rotation, this.pback.rotation, Time.deltaTime * num2);
+				frontTilt = Mathf.Abs(frontTilt);
+				base.transform.rotation = Quaternion.Slerp(base.transform.rotation, this.pback.rotation, Time.deltaTime * frontTilt);
 			}
-			else if (num2 > 0.5f)
+			else if (frontTilt > 0.5f)
 			{
-				base.transform.rotation = Quaternion.Slerp(base.transform.rotation, this.pfront.rotation, Time.deltaTime * num2);
+				base.transform.rotation = Quaternion.Slerp(base.transform.rotation, this.pfront.rotation, Time.deltaTime * frontTilt);
 			}
 			if (this.shakeState == 1)
 			{
@@ -210,8 +210,7 @@ public class JarManager : MonoBehaviour
 				{
 					this.shakeSpd += 80f;
 				}
-				float num5 = Vector3.Distance(base.transform.position, this.shakePoint.position);
-				if (num5 < 10f)
+				if (Vector3.Distance(base.transform.position, this.shakePoint.position) < 10f)
 				{
 					this.shakeState = 2;
 					this.shakeSpd = 700f;
@@ -230,8 +229,7 @@ public class JarManager : MonoBehaviour
 			else if (this.shakeState == 2)
 			{
 				base.transform.position = Vector3.MoveTowards(base.transform.position, this.zeroPoint.position, Time.deltaTime * this.shakeSpd);
-				float num6 = Vector3.Distance(base.transform.position, this.zeroPoint.position);
-				if (num6 < 10f)
+				if (Vector3.Distance(base.transform.position, this.zeroPoint.position) < 10f)
 				{
 					this.shakeState = 0;
 					this.shakeSpd = 0f;
@@ -244,7 +242,7 @@ public class JarManager : MonoBehaviour
 			{
 				if (this.gyroValues != null)
 				{
-					this.refggy = this.gyroValues[1];
+					this.tiltReference = this.gyroValues[1];
 					this.gyroValues[1] = this.gyroValues[0];
 					if (this.badDevice == 1)
 					{
@@ -287,7 +285,7 @@ public class JarManager : MonoBehaviour
 
 	private Vector3 gyrodef;
 
-	private Vector3 acces;
+	private Vector3 lastAcceleration;
 
 	private int gameState;
 
@@ -305,5 +303,5 @@ public class JarManager : MonoBehaviour
 
 	private float[] gyroValues;
 
-	private float refggy = -10f;
+	private float tiltReference = -10f;
 }
