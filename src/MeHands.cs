@@ -20,8 +20,8 @@ public class MeHands : MonoBehaviour
     public Sprite[] bgs;
     public static int sweetCount;
     public static int stage = 0;
-    private int[] ubgs;
-    private int ubgId;
+    private int[] bgOrder;
+    private int bgOrderId;
     private int freezed;
     private int jarId;
     public static int zoneTime;
@@ -40,7 +40,7 @@ public class MeHands : MonoBehaviour
     {
         Caching.ClearCache();
         Application.targetFrameRate = 60;
-        int isMute = System.Convert.ToInt32(PlayerPrefs.GetInt("audios"));
+        int isMute = PlayerPrefs.GetInt("audios");
         if(isMute == 1)
             AudioListener.pause = true;
     }
@@ -48,7 +48,7 @@ public class MeHands : MonoBehaviour
     void Start()
     {
 		Input.gyro.enabled = true;
-        SetUbgs();
+        SetBgOrder();
     }
 
 	void Update() 
@@ -113,23 +113,23 @@ public class MeHands : MonoBehaviour
         meUi.Find("ongame").Find("endUi").gameObject.SetActive(true);
     }
 
-    void SetUbgs()
+    void SetBgOrder()
     {
         // Shuffles the four background indices so each background shows once before any repeats.
-        ubgs = GetIdArray(4, 4);
-        ubgId = 0;
+        bgOrder = GetIdArray(4, 4);
+        bgOrderId = 0;
     }
 
     /// <summary>
-    /// Returns vlim distinct values drawn from 0..rlim-1. vlim must not exceed rlim, or no unused
+    /// Returns count distinct values drawn from 0..range-1. count must not exceed range, or no unused
     /// value is left and the loop never ends.
     /// </summary>
-    int[] GetIdArray(int vlim, int rlim)
+    int[] GetIdArray(int count, int range)
     {
-        int[] array = new int[vlim];
+        int[] array = new int[count];
         for (int i = 0; i < array.Length; i++) 
         {
-            array[i] = Random.Range(0, rlim);
+            array[i] = Random.Range(0, range);
             for (int j = 0; j < i; j++)
             {
                 if (array[i] == array[j])
@@ -151,9 +151,9 @@ public class MeHands : MonoBehaviour
         jarId = 1;
         trash.SendMessage("SetCc");
         meCam.GetComponent<Animator>().Play("jar2");
-        // ubgs[0] is used here, so the first stage-change background comes from ubgs[1].
-        bgUi.gameObject.GetComponent<Image>().sprite = bgs[ubgs[ubgId]];
-        ubgId++;
+        // bgOrder[0] is used here, so the first stage-change background comes from bgOrder[1].
+        bgUi.gameObject.GetComponent<Image>().sprite = bgs[bgOrder[bgOrderId]];
+        bgOrderId++;
         transform.Find("hand1").Find("jar").SendMessage("SetCover");
         // mejar is destroyed here, so StartPlay can run only once per scene load.
         Destroy(transform.Find("mejar").gameObject);
@@ -180,14 +180,14 @@ public class MeHands : MonoBehaviour
                 trash.localPosition = new Vector3(-2000, -800, 0);
                 jarId = 1;
                 meCam.GetComponent<Animator>().Play("jar2");
-                bgUi.gameObject.GetComponent<Image>().sprite = bgs[ubgs[ubgId]];
-                ubgId++;
+                bgUi.gameObject.GetComponent<Image>().sprite = bgs[bgOrder[bgOrderId]];
+                bgOrderId++;
                 LevelUp();
                 DisableJar2();
-                // Reshuffles after all four backgrounds are used, which keeps ubgId within 0..3.
-                if (ubgId >= ubgs.Length)
+                // Reshuffles after all four backgrounds are used, which keeps bgOrderId within 0..3.
+                if (bgOrderId >= bgOrder.Length)
                 {
-                    SetUbgs();
+                    SetBgOrder();
                 }
             break;
             case 2:
@@ -195,13 +195,13 @@ public class MeHands : MonoBehaviour
                 trash.localPosition = new Vector3(-4000, -800, 0);
                 jarId = 2;
                 meCam.GetComponent<Animator>().Play("jar3");
-                bgUi.gameObject.GetComponent<Image>().sprite = bgs[ubgs[ubgId]];
-                ubgId++;
+                bgUi.gameObject.GetComponent<Image>().sprite = bgs[bgOrder[bgOrderId]];
+                bgOrderId++;
                 LevelUp();
                 DisableJar1();
-                if (ubgId >= ubgs.Length)
+                if (bgOrderId >= bgOrder.Length)
                 {
-                    SetUbgs();
+                    SetBgOrder();
                 }
             break;
         }
@@ -320,7 +320,7 @@ public class MeHands : MonoBehaviour
 
     public IEnumerator SetBubble()
     {
-        Transform copied = Instantiate(bubble, new Vector3(0, 0, 0), Quaternion.identity) as Transform;
+        Transform copied = Instantiate(bubble, new Vector3(0, 0, 0), Quaternion.identity);
         copied.eulerAngles = new Vector3(0,0, 0);
         switch (jarId)
         {
