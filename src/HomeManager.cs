@@ -23,21 +23,20 @@ public class HomeManager : MonoBehaviour {
 	void Start () {
 		// Formats the stored sweet total with comma groups. For example, 1234567 becomes
 		// "1,234,567" and 4005 becomes "4,005"; 999 stays "999".
-		int num1 = PlayerPrefs.GetInt ("isweety");
-		string s = string.Empty;
-		if (num1 > 999999) {
-			int num2 = num1 / 1000000;
-			s = num2 + ",";
-			num1 = num1 % 1000000;
+		int total = PlayerPrefs.GetInt ("isweety");
+		string text = string.Empty;
+		if (total > 999999) {
+			text = total / 1000000 + ",";
+			total = total % 1000000;
 			// The middle and last groups are zero-padded to three digits, so 1000001 becomes
 			// "1,000,001".
-			s += (num1/1000).ToString ("000") + "," + (num1%1000).ToString ("000");
-		} else if (num1 > 999) {
-			s = (num1/1000) + "," + (num1%1000).ToString ("000");
+			text += (total/1000).ToString ("000") + "," + (total%1000).ToString ("000");
+		} else if (total > 999) {
+			text = (total/1000) + "," + (total%1000).ToString ("000");
 		} else {
-			s = string.Empty + num1;
+			text = string.Empty + total;
 		}
-		this.transform.Find("score").Find("in").GetComponent<UnityEngine.UI.Text>().text = s;
+		this.transform.Find("score").Find("in").GetComponent<UnityEngine.UI.Text>().text = text;
 	}
 
 	public void EnableTuts () {

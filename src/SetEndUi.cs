@@ -31,8 +31,7 @@ public class SetEndUi : MonoBehaviour {
 		MeHands.stage = 1;
 		// GetInt returns 0 for an unset "ibest", so any positive first score is saved as a new
 		// best.
-		int num = PlayerPrefs.GetInt ("ibest");
-		if (MeHands.sweetCount > num) {
+		if (MeHands.sweetCount > PlayerPrefs.GetInt ("ibest")) {
 			this.nState = 1;
 			PlayerPrefs.SetInt ("ibest", MeHands.sweetCount);
 		} else {

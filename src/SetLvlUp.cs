@@ -12,8 +12,7 @@ public class SetLvlUp : MonoBehaviour {
 
 	public void ShowAd () {
 		// Ads show only on stages 4, 7, 10 and so on: above 2 and one past a multiple of 3.
-		int num = MeHands.stage % 3;
-		if (MeHands.stage > 2 && num == 1) {
+		if (MeHands.stage > 2 && MeHands.stage % 3 == 1) {
 			this.meAd.SendMessage ("CdShowAd");
 		}
 	}
