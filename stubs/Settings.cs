@@ -1,5 +1,5 @@
-// Stand-ins for Unity's PlayerPrefs (kept in playerprefs.txt in the working folder), Screen, Application
-// and Caching.
+// Stand-ins for Unity's PlayerPrefs (kept in playerprefs.txt in the working folder), Screen,
+// SleepTimeout, Application and Caching.
 using System.Collections.Generic;
 using System.IO;
 
